@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class PlayerCar : MonoBehaviour
+{
+    private void OnEnable()
+    {
+        CustomUnitySingleton<GameHud>.Instance.playerCar = this;
+    }
+
+    private void OnCollisionEnter()
+    {
+        CustomUnitySingleton<GameHud>.Instance.onPlayerCollision();
+    }
+}

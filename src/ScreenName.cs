@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ScreenName
+{
+    LevelSelect,
+    Garage,
+    Game
+}
