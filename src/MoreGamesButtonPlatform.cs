@@ -19,16 +19,16 @@ public class MoreGamesButtonPlatform : MonoBehaviour
         }
         CustomUnitySingletonPersistent<AnalyticsManager>.Instance.SendEventHit("ClickMoreGamesButtonPlatform",
             Unibiller.BillingPlatform.ToString(), Unibiller.BillingPlatform.ToString());
-	    // Compared by number: 0 Google Play, 1 Amazon, 3 iTunes; anything else also opens iTunes.
-	    switch ((int)Unibiller.BillingPlatform)
+	    // Any other platform also opens iTunes.
+	    switch (Unibiller.BillingPlatform)
         {
-            case 0:
+            case BillingPlatform.GooglePlay:
                 UtilParking.OpenURL(GooglePlayUrl);
                 break;
-            case 1:
+            case BillingPlatform.AmazonAppstore:
                 UtilParking.OpenURL(AmazonUrl);
                 break;
-            case 3:
+            case BillingPlatform.AppleAppStore:
                 UtilParking.OpenURL(iTunesUrl);
                 break;
             default:
