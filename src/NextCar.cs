@@ -10,11 +10,11 @@ public class NextCar : MonoBehaviour
     /// </summary>
     private void OnGUI()
     {
-        if (GUI.Button(new Rect(Screen.width/2 - 100, (Screen.height - 70), 200, 50), "ChangeCar"))
+        if (GUI.Button(new Rect(Screen.width/2 - 100, Screen.height - 70, 200, 50), "ChangeCar"))
         {
             SelectNext();
         }
-        if (GUI.Button(new Rect((100), (70), 200, 50), "Go to City"))
+        if (GUI.Button(new Rect(100, 70, 200, 50), "Go to City"))
         {
             clickStart();
         }
@@ -24,12 +24,12 @@ public class NextCar : MonoBehaviour
     {
         i = 0;
         // Hides every car, then shows only the first; this throws if cars is empty.
-        while (i <= (cars.Length - 1))
+        while (i <= cars.Length - 1)
         {
-            cars[i].gameObject.SetActive(false);
+            cars[i].SetActive(false);
             i++;
         }
-        cars[0].gameObject.SetActive(true);
+        cars[0].SetActive(true);
         i = 0;
     }
 
@@ -39,9 +39,9 @@ public class NextCar : MonoBehaviour
 
     private void SelectNext()
     {
-        cars[i].gameObject.SetActive(false);
+        cars[i].SetActive(false);
         // Wraps from the last car back to the first.
-        if (i == (cars.Length - 1))
+        if (i == cars.Length - 1)
         {
             i = 0;
         }
@@ -49,7 +49,7 @@ public class NextCar : MonoBehaviour
         {
             i++;
         }
-        cars[i].gameObject.SetActive(true);
+        cars[i].SetActive(true);
     }
 
     public void clickStart()
