@@ -66,18 +66,18 @@ public class MinimapPanel : MonoBehaviour {
 			break;
 		}
 
-		icons [0].transform.localPosition = getCoordIcon (CustomUnitySingleton<GameHud>.Instance.currentLevel.currentSpot.transform.position);
-		icons [1].transform.localPosition = getCoordIcon (CustomUnitySingleton<GameHud>.Instance.currentLevel.currentSpot.transform.position);
+		icons [0].localPosition = getCoordIcon (CustomUnitySingleton<GameHud>.Instance.currentLevel.currentSpot.transform.position);
+		icons [1].localPosition = getCoordIcon (CustomUnitySingleton<GameHud>.Instance.currentLevel.currentSpot.transform.position);
 	}
 
 	private Vector3 getCoordIcon(Vector3 objectPos) {
-		Vector2 cloneDelta = new Vector2 ((centerTransform.position.x - objectPos.x) * ratioPan, (centerTransform.position.z - objectPos.z) * ratioPan);
-		Vector2 cloneDeltaEulered = new Vector2 (cloneDelta.x * centerAngle.x - cloneDelta.y * centerAngle.y, cloneDelta.x * centerAngle.y + cloneDelta.y * centerAngle.x);
+		Vector2 delta = new Vector2 ((centerTransform.position.x - objectPos.x) * ratioPan, (centerTransform.position.z - objectPos.z) * ratioPan);
+		Vector2 rotatedDelta = new Vector2 (delta.x * centerAngle.x - delta.y * centerAngle.y, delta.x * centerAngle.y + delta.y * centerAngle.x);
 
 		// Distant targets are clamped to the rim, so the icon points the way without leaving the
 		// map.
-		float mag = Mathf.Clamp (cloneDeltaEulered.magnitude, 0, limitIcons);
-		float atan2 = Mathf.Atan2 (cloneDeltaEulered.y, cloneDeltaEulered.x);
+		float mag = Mathf.Clamp (rotatedDelta.magnitude, 0, limitIcons);
+		float atan2 = Mathf.Atan2 (rotatedDelta.y, rotatedDelta.x);
 		return new Vector3(mag * Mathf.Cos(atan2), mag * Mathf.Sin(atan2));
 	}
 }
